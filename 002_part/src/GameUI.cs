@@ -96,7 +96,7 @@ public class GameUI : MonoBehaviour {
 		AudioSource.PlayClipAtPoint( menuSound , Vector3.zero );
 	if((GameManager)FindObjectOfType(typeof( GameManager)))Destroy(((GameManager)FindObjectOfType(typeof( GameManager))).gameObject);
 	showmainmenu = false;
-	Application.LoadLevel("Mainmenu");
+	Application.LoadLevel("MainMenu");
 	}
 
 	//Resume Game!

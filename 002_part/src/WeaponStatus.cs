@@ -1,0 +1,1 @@
+public enum WeaponStatus { idle, fire, reload }
