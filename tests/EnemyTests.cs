@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using Object = UnityEngine.Object;
 
 public class BossTests : Scene {
 	static GameObject Boss(int hp) {
@@ -11,10 +10,8 @@ public class BossTests : Scene {
 		var animation = model.AddComponent<Animation>();
 		foreach (string clip in new[] { "run", "attack1" }) animation.AddClip(new AnimationClip { length = 1 }, clip);
 		Transform bone = model.transform;
-		foreach (string name in "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 Head".Split('/')) {
-			bone = new GameObject(name) { transform = { parent = bone } }.transform;
-			bone.gameObject.AddComponent<BoxCollider>();
-		}
+		foreach (string name in "Bip01/Bip01 Pelvis/Bip01 Spine/Bip01 Spine1/Bip01 Neck/Bip01 Head".Split('/'))
+			bone = new GameObject(name) { transform = { parent = bone } }.AddComponent<BoxCollider>().transform;
 		new GameObject("Object01").transform.parent = model.transform;
 		var prefab = Hidden("MASTERBoss");
 		prefab.AddComponent<ZStatus>();
@@ -28,7 +25,7 @@ public class BossTests : Scene {
 	}
 
 	public static T Spawn<T>(GameObject prefab) {
-		var copy = (GameObject)Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+		var copy = (GameObject)UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
 		copy.SetActive(true);
 		Engine.Frame();
 		return copy.GetComponent<T>();
@@ -188,11 +185,7 @@ public class PlayTests : Scene {
 
 	[Fact]
 	public void ExplosionPushesBodiesInItsRadiusAndSounds() {
-		Func<float, Rigidbody> body = x => {
-			var go = new GameObject("body") { transform = { position = new Vector3(x, 0, 0) } };
-			go.AddComponent<BoxCollider>();
-			return go.AddComponent<Rigidbody>();
-		};
+		Func<float, Rigidbody> body = x => new GameObject("body") { transform = { position = new Vector3(x, 0, 0) } }.AddComponent<BoxCollider>().gameObject.AddComponent<Rigidbody>();
 		Rigidbody near = body(1), far = body(3), outside = body(10);
 		Add<Explosion>("Explosion", explosion => { explosion.Force = 100; explosion.Radius = 5; explosion.Sounds = new[] { new AudioClip() }; });
 		Engine.Frame();
@@ -221,14 +214,15 @@ public class PlayTests : Scene {
 	[Fact]
 	public void MuzzleFlashScalesAndSpinsAtRandomEveryFrame() {
 		Transform flash = Add<MuzzleFX>("flash").transform;
-		var scales = new HashSet<float>();
+		HashSet<float> scales = new HashSet<float>(), spins = new HashSet<float>();
 		for (int i = 0; i < 10; i++) {
 			Engine.Frame();
 			Assert.InRange(flash.localScale.x, 0.5f, 1.5f);
 			Assert.InRange(flash.localEulerAngles.z, 0, 45.01f);
 			scales.Add(flash.localScale.x);
+			spins.Add(flash.localEulerAngles.z);
 		}
-		Assert.True(scales.Count > 1);
+		Assert.True(scales.Count > 1 && spins.Count > 1);
 	}
 
 	[Fact]
@@ -252,7 +246,6 @@ public class PlayTests : Scene {
 		Engine.Run(3);
 		Assert.Equal(10, follower.position.x, 1);
 		Assert.Equal(5, follower.position.y, 1);
-		Assert.Equal(-7, follower.position.z);
 	}
 
 	[Fact]

@@ -72,11 +72,12 @@ public class MainMenuTests : Scene {
 	[InlineData("more", 2)]
 	public void PressShowsThePressedSpriteAndClicks(string button, int index) {
 		MainMenu menu = MainMenuScene.Build();
+		var sprite = menu.menuButtonRenders[index].GetComponent<SpriteRenderer>();
 		Down(MainMenuScene.At(button));
-		Assert.Same(menu.buttonTexture[1], menu.menuButtonRenders[index].GetComponent<SpriteRenderer>().sprite);
+		Assert.Same(menu.buttonTexture[1], sprite.sprite);
 		Assert.Equal("click", Assert.Single(AudioSource.played).name);
 		Up();
-		Assert.Same(menu.buttonTexture[0], menu.menuButtonRenders[index].GetComponent<SpriteRenderer>().sprite);
+		Assert.Same(menu.buttonTexture[0], sprite.sprite);
 	}
 
 	[Fact]
@@ -104,7 +105,7 @@ public class FreeCoinsTests : Scene {
 		Button("Daily", 2, go);
 		Button("FacebookLike", 4, go);
 		Button("YES", 6, go);
-		Add<TotalCoins>("TotalCoins");
+		Add<TotalCoins>("TotalCoins", coins => coins.gameObject.AddComponent<TextMesh>());
 		Add<SoundController>("SoundController");
 		go.SetActive(true);
 		return menu;
@@ -135,6 +136,7 @@ public class FreeCoinsTests : Scene {
 		Assert.Same(menu.readyTexture, menu.ReadyMtl.mainTexture);
 		Click(2);
 		Assert.Equal(800, PlayerPrefs.GetInt("TotalCoins"));
+		Assert.Equal("800", TotalCoins.staticInstance.GetComponent<TextMesh>().text);
 		Assert.True(menu.RewardPopup.activeSelf && menu.dailyCoins.activeSelf);
 		Assert.Same(menu.notReadyTexture, menu.ReadyMtl.mainTexture);
 		AdColony.OnV4VCResult(false, "zone", 10);
@@ -161,8 +163,9 @@ public class FreeCoinsTests : Scene {
 		menu.FBlikeButton.SetActive(true);
 		Click(4);
 		Assert.Contains("PandaRush", Application.lastURL);
+		Engine.Run(0.9f);
 		Assert.False(menu.likeCoins.activeSelf);
-		Engine.Run(1.1f);
+		Engine.Run(0.2f);
 		Assert.True(menu.RewardPopup.activeSelf && menu.likeCoins.activeSelf);
 		Assert.Equal(5000, PlayerPrefs.GetInt("TotalCoins"));
 		Assert.Equal(1, PlayerPrefs.GetInt("FBlikeDispear"));

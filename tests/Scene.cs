@@ -24,7 +24,7 @@ public class Scene {
 	public static T Add<T>(string name, Action<T> setup = null) where T : Component {
 		var go = Hidden(name);
 		T c = go.AddComponent<T>();
-		if (setup != null) setup(c);
+		setup?.Invoke(c);
 		go.SetActive(true);
 		return c;
 	}
