@@ -14,8 +14,9 @@ public class AdColony {
 	public static bool IsV4VCAvailable(string zoneId) { return zoneId != null && videos.ContainsKey(zoneId); }
 
 	public static void ShowV4VC(bool popup, string zoneId) {
-		int amount = 0;
-		bool played = IsV4VCAvailable(zoneId) && videos.TryGetValue(zoneId, out amount) && videos.Remove(zoneId);
+		bool played = IsV4VCAvailable(zoneId);
+		int amount = played ? videos[zoneId] : 0;
+		if (played) videos.Remove(zoneId);
 		Debug.Log((played ? "AdColony: play reward video in " : "AdColony: no reward video in ") + zoneId);
 		if (OnV4VCResult != null) OnV4VCResult(played, zoneId, amount);
 	}

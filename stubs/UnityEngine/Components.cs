@@ -61,7 +61,7 @@ namespace UnityEngine {
 		public float length;
 	}
 
-	public enum QueueMode { CompleteOthers, PlayNow }
+	public enum QueueMode { CompleteOthers }
 
 	public enum Space { World, Self }
 

@@ -75,16 +75,20 @@ namespace UnityEngine {
 			return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToArray();
 		}
 
+		/// <summary>
+		/// Start where it is due, then the message, to each behaviour still enabled on an active object.
+		/// </summary>
 		static void Send(string message) {
 			foreach (MonoBehaviour b in Live<MonoBehaviour>()) {
-				if (!b || !b.enabled || !b.gameObject.activeInHierarchy) continue;
-				if (!b.started) {
+				if (Alive(b) && !b.started) {
 					b.started = true;
 					b.Send("Start");
 				}
-				if (message != null && b && b.enabled && b.gameObject.activeInHierarchy) b.Send(message);
+				if (message != null && Alive(b)) b.Send(message);
 			}
 		}
+
+		static bool Alive(MonoBehaviour b) { return b && b.enabled && b.gameObject.activeInHierarchy; }
 
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body) {
 			var r = new Routine { owner = owner, body = body };

@@ -81,9 +81,6 @@ namespace UnityEngine {
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") {
-		}
-
 		public GameObject(string name) {
 			this.name = name;
 			all.Add(this);
@@ -165,7 +162,7 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
