@@ -20,10 +20,7 @@ public static class MainMenuScene {
 		menu.buttonTexture = new[] { new Sprite { name = "button" }, new Sprite { name = "buttonPressed" } };
 		menu.menuButtonRenders = new Renderer[3];
 		for (int i = 0; i < buttons.Length; i++) {
-			var button = new GameObject(buttons[i]);
-			button.AddComponent<BoxCollider>();
-			button.transform.position = new Vector3(2 * i, 0, 10);
-			button.transform.parent = i < 5 ? menuObject.transform : i < 7 ? QuitUI.transform : RateUI.transform;
+			GameObject button = Button(buttons[i], At(buttons[i]), i < 5 ? menuObject : i < 7 ? QuitUI : RateUI);
 			if (i < 3) menu.menuButtonRenders[i == 0 ? 0 : 3 - i] = button.AddComponent<SpriteRenderer>();
 		}
 		menu.HeroAnimator = new GameObject("Hero").AddComponent<Animator>();
@@ -44,14 +41,36 @@ public static class MainMenuScene {
 	public static float At(string button) { return 2 * Array.IndexOf(buttons, button); }
 
 	/// <summary>
+	/// A button under parent that the UI camera at the origin sees at screen point (x, 0).
+	/// </summary>
+	public static GameObject Button(string name, float x, GameObject parent) {
+		var button = new GameObject(name);
+		button.AddComponent<BoxCollider>();
+		button.transform.position = new Vector3(x, 0, 10);
+		button.transform.parent = parent.transform;
+		return button;
+	}
+
+	/// <summary>
+	/// Presses the mouse at screen point (x, 0) for one frame.
+	/// </summary>
+	public static void Down(float x) {
+		Input.mousePosition = new Vector3(x, 0, 0);
+		Input.Press(KeyCode.Mouse0);
+		Engine.Frame();
+	}
+
+	public static void Up() {
+		Input.Release(KeyCode.Mouse0);
+		Engine.Frame();
+	}
+
+	/// <summary>
 	/// Presses the mouse over the named button in one frame and releases it in the next.
 	/// </summary>
 	public static void Click(string button) {
-		Input.mousePosition = new Vector3(At(button), 0, 0);
-		Input.Press(KeyCode.Mouse0);
-		Engine.Frame();
-		Input.Release(KeyCode.Mouse0);
-		Engine.Frame();
+		Down(At(button));
+		Up();
 	}
 }
 

@@ -73,20 +73,20 @@ public class MainMenuTests : Scene {
 	public void PressShowsThePressedSpriteAndClicks(string button, int index) {
 		MainMenu menu = MainMenuScene.Build();
 		var sprite = menu.menuButtonRenders[index].GetComponent<SpriteRenderer>();
-		Down(MainMenuScene.At(button));
+		MainMenuScene.Down(MainMenuScene.At(button));
 		Assert.Same(menu.buttonTexture[1], sprite.sprite);
 		Assert.Equal("click", Assert.Single(AudioSource.played).name);
-		Up();
+		MainMenuScene.Up();
 		Assert.Same(menu.buttonTexture[0], sprite.sprite);
 	}
 
 	[Fact]
 	public void ReleaseThatEndsADragPressesNothing() {
 		MainMenuScene.Build();
-		Down(MainMenuScene.At("Play"));
+		MainMenuScene.Down(MainMenuScene.At("Play"));
 		Event.current.type = EventType.MouseDrag;
 		Engine.Frame();
-		Up();
+		MainMenuScene.Up();
 		Assert.False(MainMenuScene.carSelectionUI.activeSelf);
 	}
 }
@@ -101,10 +101,10 @@ public class FreeCoinsTests : Scene {
 		menu.ReadyMtl = new Material();
 		menu.readyTexture = new Texture();
 		menu.notReadyTexture = new Texture();
-		menu.menuButtonRenders = new[] { Button("Back", 0, go).AddComponent<SpriteRenderer>() };
-		Button("Daily", 2, go);
-		Button("FacebookLike", 4, go);
-		Button("YES", 6, go);
+		menu.menuButtonRenders = new[] { MainMenuScene.Button("Back", 0, go).AddComponent<SpriteRenderer>() };
+		MainMenuScene.Button("Daily", 2, go);
+		MainMenuScene.Button("FacebookLike", 4, go);
+		MainMenuScene.Button("YES", 6, go);
 		Add<TotalCoins>("TotalCoins", coins => coins.gameObject.AddComponent<TextMesh>());
 		Add<SoundController>("SoundController");
 		go.SetActive(true);
@@ -183,9 +183,9 @@ public class FreeCoinsTests : Scene {
 		Assert.False(menu.dailyCoins.activeSelf || menu.showDailyReward);
 		Click(6);
 		Assert.False(menu.RewardPopup.activeSelf || menu.shareCoins.activeSelf || menu.showShareReward);
-		Down(0);
+		MainMenuScene.Down(0);
 		Assert.Same(menu.buttonTexture[1], menu.menuButtonRenders[0].sprite);
-		Up();
+		MainMenuScene.Up();
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 	}
 }
@@ -199,7 +199,7 @@ public class LevelSelectionTests : Scene {
 		Fill(menu);
 		menu.buttonRenders = new Renderer[4];
 		string[] names = { "highway", "CanGame", "Practice", "BACK" };
-		for (int i = 0; i < 4; i++) menu.buttonRenders[i] = Button(names[i], 2 * i, go).AddComponent<SpriteRenderer>();
+		for (int i = 0; i < 4; i++) menu.buttonRenders[i] = MainMenuScene.Button(names[i], 2 * i, go).AddComponent<SpriteRenderer>();
 		menu.DriveCol = menu.buttonRenders[0].GetComponent<BoxCollider>();
 		menu.HelicopterCol = menu.buttonRenders[1].GetComponent<BoxCollider>();
 		menu.LadingSpin.AddComponent<LadingSpin>();
@@ -230,10 +230,10 @@ public class LevelSelectionTests : Scene {
 	[InlineData("GamePlay", 2)]
 	public void ChosenLevelStartsThroughLadingSpin(string level, int button) {
 		levelSelection menu = Build(1, 1);
-		Down(2 * button);
+		MainMenuScene.Down(2 * button);
 		Assert.Same(menu.buttonTexture[1], menu.buttonRenders[button].GetComponent<SpriteRenderer>().sprite);
 		Assert.Single(AudioSource.played);
-		Up();
+		MainMenuScene.Up();
 		Assert.False(menu.gameObject.activeSelf);
 		Engine.Frame();
 		Assert.Equal(level, Application.loadedLevelName);

@@ -41,28 +41,9 @@ public class Scene {
 
 	public static string Text(GameObject go) { return go.GetComponent<Text>().text; }
 
-	public static GameObject Button(string name, float x, GameObject parent) {
-		var go = new GameObject(name);
-		go.AddComponent<BoxCollider>();
-		go.transform.position = new Vector3(x, 0, 10);
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
-	public static void Down(float x) {
-		Input.mousePosition = new Vector3(x, 0, 0);
-		Input.Press(KeyCode.Mouse0);
-		Engine.Frame();
-	}
-
-	public static void Up() {
-		Input.Release(KeyCode.Mouse0);
-		Engine.Frame();
-	}
-
 	public static void Click(float x) {
-		Down(x);
-		Up();
+		MainMenuScene.Down(x);
+		MainMenuScene.Up();
 	}
 
 	public static void Press(KeyCode key) {
