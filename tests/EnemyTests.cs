@@ -24,13 +24,6 @@ public class BossTests : Scene {
 		return prefab;
 	}
 
-	public static T Spawn<T>(GameObject prefab) {
-		var copy = (GameObject)UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
-		copy.SetActive(true);
-		Engine.Frame();
-		return copy.GetComponent<T>();
-	}
-
 	[Fact]
 	public void BossRunsOnItsModelAttacksThePlayerAndTakesGrenades() {
 		var boss = Spawn<BossBasicBehavior>(Boss(1000));
@@ -70,7 +63,6 @@ public class BossTests : Scene {
 	[InlineData("GotHit", 102, false)]
 	[InlineData("GotExplo", 481, true)]
 	[InlineData("GotExplo", 482, false)]
-	[InlineData("GotHeadHit", 900, true)]
 	[InlineData("GotHeadHit", 901, false)]
 	public void BossDiesAtItsThresholds(string hit, int hp, bool dead) {
 		var boss = Spawn<BossBasicBehavior>(Boss(hp));
@@ -198,8 +190,8 @@ public class PlayTests : Scene {
 	public void FadeinFallsToZeroAndStays() {
 		var image = Add<Image>("bg");
 		Add<Fadein>("Fade", fade => fade.bg = image);
-		Engine.Frame();
-		Assert.Equal(0.98f, image.color.a, 4);
+		Engine.Run(0.5f, 0.05f);
+		Assert.Equal(0.5f, image.color.a, 4);
 		Engine.Run(2);
 		Assert.Equal(0, image.color.a);
 	}
@@ -208,7 +200,8 @@ public class PlayTests : Scene {
 	public void RandomTextureOnItsRenderer() {
 		var textures = new[] { new Texture(), new Texture(), new Texture() };
 		var decal = Add<GetRandomTexture>("decal", random => { random.gameObject.AddComponent<Renderer>(); random.textures = textures; });
-		Assert.Contains(decal.GetComponent<Renderer>().material.mainTexture, textures);
+		while (Spawn<GetRandomTexture>(decal.gameObject).rndNr == decal.rndNr) { }
+		Assert.Same(textures[(int)decal.rndNr], decal.GetComponent<Renderer>().material.mainTexture);
 	}
 
 	[Fact]

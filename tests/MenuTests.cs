@@ -15,6 +15,7 @@ public class MainMenuTests : Scene {
 	[Fact]
 	public void PlayShowsCarSelection() {
 		carSelection.carIndex = 2;
+		PlayerPrefs.SetInt("TotalCoins", 7);
 		MainMenu menu = MainMenuScene.Build();
 		MainMenuScene.Click("Play");
 		Assert.True(MainMenuScene.carSelectionUI.activeSelf);
@@ -22,6 +23,7 @@ public class MainMenuTests : Scene {
 		Assert.Equal(0, carSelection.carIndex);
 		Assert.Equal(2.3728f, menu.TotalCoinObj.transform.localScale.x);
 		Assert.True(menu.HeroAnimator.GetBool("Gunselection"));
+		Assert.Equal("7", menu.TotalCoinObj.GetComponent<TextMesh>().text);
 	}
 
 	[Fact]

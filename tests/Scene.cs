@@ -39,6 +39,13 @@ public class Scene {
 		}
 	}
 
+	public static T Spawn<T>(GameObject prefab) {
+		var copy = (GameObject)GameObject.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+		copy.SetActive(true);
+		Engine.Frame();
+		return copy.GetComponent<T>();
+	}
+
 	public static string Text(GameObject go) { return go.GetComponent<Text>().text; }
 
 	public static void Click(float x) {

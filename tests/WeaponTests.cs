@@ -6,11 +6,12 @@ using Xunit;
 public class WeaponTests : Scene {
 	static WeaponGeneric Weapon(string weaponName = "gun") {
 		var go = Hidden(weaponName);
+		go.AddComponent<BoxCollider>();
 		var sounds = go.AddComponent<WeaponSounds>();
 		var animation = go.AddComponent<WeaponAnimation>();
 		go.AddComponent<WeaponFX>().FXs = new[] { new weaponFX { FXObject = new GameObject("flash"), resetTransform = true } };
 		foreach (string name in new[] { "idle", "fire", "reload" }) {
-			float length = name == "idle" ? 1 : name == "fire" ? 0.03f : 0.3f;
+			float length = name == "idle" ? 1 : name == "fire" ? 0.03f : 0.8f;
 			typeof(WeaponSounds).GetField(name + "Sound").SetValue(sounds, new AudioClip { name = name, length = length });
 			var clip = new AnimationClip { name = name, length = length };
 			typeof(WeaponAnimation).GetField(name + "Animation").SetValue(animation, clip);
@@ -75,6 +76,9 @@ public class WeaponTests : Scene {
 		Assert.True(animation.IsPlaying("idle"));
 		Engine.Run(0.1f);
 		Assert.True(animation.IsPlaying("reload"));
+		Input.Release(KeyCode.Mouse0);
+		Engine.Run(1);
+		Assert.True(animation.IsPlaying("idle"));
 	}
 
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The saved coin total. AddCoins shows the new total on this object's TextMesh where it has one.
+/// The saved coin total, shown on this object's TextMesh where it has one: at start, and by AddCoins after a change.
 /// </summary>
 public class TotalCoins : MonoBehaviour {
 
@@ -9,6 +9,10 @@ public class TotalCoins : MonoBehaviour {
 
 	void Awake () {
 		staticInstance = this;
+	}
+
+	void Start () {
+		AddCoins(0);
 	}
 
 	/// <summary>

@@ -66,7 +66,7 @@ namespace UnityEngine {
 	public enum Space { World, Self }
 
 	/// <summary>
-	/// Plays the clips added to it by name; a queued clip starts when the playing one ends.
+	/// Plays the clips added to it by name; a queued clip starts when the playing one ends, and a clip that is playing is not restarted.
 	/// </summary>
 	public class Animation : Behaviour {
 		private Dictionary<string, float> lengths = new Dictionary<string, float>();
@@ -77,9 +77,9 @@ namespace UnityEngine {
 
 		public void Play(string animation) {
 			if (!lengths.ContainsKey(animation)) return;
+			if (!IsPlaying(animation)) end = Time.time + lengths[animation];
 			current = animation;
 			queued = null;
-			end = Time.time + lengths[animation];
 		}
 
 		public void CrossFade(string animation, float fadeLength) { Play(animation); }

@@ -11,6 +11,7 @@ namespace UnityEngine {
 		/// </summary>
 		public static Action<string> onLoadLevel;
 		static int frameCount;
+		static float fixedTime;
 		static List<Routine> routines = new List<Routine>();
 		static List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
 
@@ -22,7 +23,7 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// One frame: Start where due, FixedUpdate (not while time stands still), rigidbodies moved, Update,
+		/// One frame: Start where due, FixedUpdate once for every 0.02 s of game time the frame adds, rigidbodies moved, Update,
 		/// coroutines, LateUpdate, OnGUI, then the delayed Destroys whose time has come.
 		/// </summary>
 		public static void Frame(float dt = 0.02f) {
@@ -30,7 +31,7 @@ namespace UnityEngine {
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Send(null);
-			if (Time.timeScale > 0) Send("FixedUpdate");
+			for (; fixedTime + 0.02f <= Time.time; fixedTime += 0.02f) Send("FixedUpdate");
 			foreach (Rigidbody body in Live<Rigidbody>()) body.transform.position += body.velocity * Time.deltaTime;
 			Send("Update");
 			foreach (Routine r in routines.ToArray()) {
@@ -58,7 +59,7 @@ namespace UnityEngine {
 			routines.Clear();
 			doomed.Clear();
 			onLoadLevel = null;
-			Time.time = Time.deltaTime = 0;
+			Time.time = Time.deltaTime = fixedTime = 0;
 			Time.timeScale = 1;
 			Input.Clear();
 			Event.current = new Event();

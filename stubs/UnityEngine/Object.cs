@@ -19,6 +19,7 @@ namespace UnityEngine {
 
 		/// <summary>
 		/// Copies a GameObject with its children and components; references inside the copied tree point at the copies.
+		/// Each copied renderer gets its own material with the same texture, and each component its own copy of an array field.
 		/// </summary>
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
 			var map = new Dictionary<Object, Object>();
@@ -35,11 +36,12 @@ namespace UnityEngine {
 				if (t == typeof(MonoBehaviour)) continue;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					object value = f.GetValue(from);
-					if (value is Object[] array) {
-						array = (Object[])array.Clone();
-						for (int i = 0; i < array.Length; i++) if (array[i] != null && map.ContainsKey(array[i])) array[i] = map[array[i]];
-						value = array;
+					if (value is Array array) {
+						value = array = (Array)array.Clone();
+						if (array is Object[] objects)
+							for (int i = 0; i < objects.Length; i++) if (objects[i] != null && map.ContainsKey(objects[i])) objects[i] = map[objects[i]];
 					}
+					else if (value is Material material && t == typeof(Renderer)) value = new Material { mainTexture = material.mainTexture };
 					else if (value is Object o && map.ContainsKey(o)) value = map[o];
 					f.SetValue(to, value);
 				}

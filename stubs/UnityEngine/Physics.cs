@@ -75,13 +75,13 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// The nearest enabled collider of an active object that the ray meets within maxDistance.
+		/// The nearest enabled collider of an active object that the ray meets within maxDistance; none that holds the ray's start.
 		/// </summary>
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) {
 			hitInfo = new RaycastHit();
 			float nearest = maxDistance, distance;
 			foreach (Collider c in Colliders())
-				if (c.bounds.IntersectRay(origin, direction.normalized, out distance) && distance <= nearest) {
+				if (c.bounds.Distance(origin) > 0 && c.bounds.IntersectRay(origin, direction.normalized, out distance) && distance <= nearest) {
 					nearest = distance;
 					hitInfo.collider = c;
 				}
