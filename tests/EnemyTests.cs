@@ -76,11 +76,12 @@ public class BossTests : Scene {
 	[InlineData(true, 16)]
 	public void EnemyTurnsToItsTargetAndHitsBaseGunInAttackOncePerAttackTime(bool boss, int damage) {
 		var player = Add<ZStatus>("BaseGun", status => status.HP = 100);
-		var target = new GameObject("Player") { tag = "Player", transform = { position = new Vector3(10, 0, 0) } };
+		var target = new GameObject("Player") { tag = "Player" };
 		GameObject prefab = boss ? Boss(1000) : Hidden("MASTERZombie");
 		if (!boss) prefab.AddComponent<ZombieBasicBehavior>();
 		prefab.AddComponent<Enemys>().AttackTime = 1;
 		var enemy = Spawn<Enemys>(prefab);
+		target.transform.position = new Vector3(10, 0, 0);
 		Engine.Run(0.5f);
 		Assert.True(enemy.transform.forward.x > 0.99f);
 		((dynamic)enemy.GetComponent(boss ? "BossBasicBehavior" : "ZombieBasicBehavior")).OnTriggerEnter(target.AddComponent<BoxCollider>());

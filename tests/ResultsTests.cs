@@ -44,7 +44,7 @@ public class ResultsTests : Scene {
 
 	[Theory]
 	[InlineData(10, 600, 3)]
-	[InlineData(0, 5000, 3)]
+	[InlineData(0, 5000, 1)]
 	[InlineData(10, 1210, 1)]
 	[InlineData(10, 1200, 2)]
 	public void WinWithoutGameManagerStarsFallAsDistancePerKillRises(int kills, int distance, int stars) {

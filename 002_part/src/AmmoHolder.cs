@@ -44,7 +44,7 @@ public class AmmoHolder {
 		}
 	}
 	public virtual void decAmmo(int amount) {
-		if (currentAmmoInHolder > 0) currentAmmoInHolder-= amount;
+		if (currentAmmoInHolder > 0) currentAmmoInHolder = Mathf.Max(currentAmmoInHolder - amount, 0);
 		if (currentAmmoInHolder <= 0) {
 			delHolder();
 			if (currentHoldersNum > 0) currentAmmoInHolder = maxInHolder;

@@ -20,7 +20,7 @@ public class BossBasicBehavior : MonoBehaviour
     public BoxCollider WholeBoxCollider;
     public GameObject blood;
     public int HP;
-    public int HPCD;
+    public float HPCD;
     private GameObject Zombie;
     public GameObject[] createThis;
     public ZStatus StatusScript;
@@ -50,7 +50,7 @@ public class BossBasicBehavior : MonoBehaviour
     public virtual void Update()
     {
         if (HPCD > 0)
-            HPCD = (int) ((float) HPCD - Time.deltaTime);
+            HPCD -= Time.deltaTime;
         // When the timer passes zero the state is re-evaluated and the timer re-rolled to 1.5 to
         // 2.5 seconds.
         stateChangerCD -= Time.deltaTime;
@@ -128,7 +128,7 @@ public class BossBasicBehavior : MonoBehaviour
         float theHPCD = (float) 7 / 10;
         UnityEngine.Object.Instantiate(blood, transform.position, transform.rotation);
         stateChangerCD = (float) 7 / 10;
-        HPCD = (int) theHPCD;
+        HPCD = theHPCD;
         HP -= BulletDamage;
         GetComponent<AudioSource>().PlayOneShot(GotHitSound, 1.0f);
         // Death threshold is one HP, not zero.
@@ -150,7 +150,7 @@ public class BossBasicBehavior : MonoBehaviour
     {
         float theHPCD = (float) 7 / 10;
         UnityEngine.Object.Instantiate(blood, transform.position, transform.rotation);
-        HPCD = (int) theHPCD;
+        HPCD = theHPCD;
         // Head damage counts double. From 900 HP, 60 damage leaves 780: helmet drops and hit state
         // 8 starts.
         HP -= BulletDamage * 2;
@@ -183,7 +183,7 @@ public class BossBasicBehavior : MonoBehaviour
         float theHPCD = (float) 7 / 10;
         UnityEngine.Object.Instantiate(blood, transform.position, transform.rotation);
         stateChangerCD = (float) 7 / 10;
-        HPCD = (int) theHPCD;
+        HPCD = theHPCD;
         // Explosions always cost a fixed 480 HP regardless of source.
         HP -= 480;
         GetComponent<AudioSource>().PlayOneShot(GotHitSound, 1.0f);

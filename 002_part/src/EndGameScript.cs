@@ -12,7 +12,7 @@ public  class EndGameScript : MonoBehaviour
 	private string currentscenename;
 
 	private GameManager gameManager;
-	private int finalScore;
+	private float finalScore;
 	private int CarfinalScore;
 
 	public  GameObject firstStar;
@@ -46,15 +46,14 @@ public  class EndGameScript : MonoBehaviour
 				TimeUsedObj.SetActive(true);
 				ZombieKillObj.SetActive(false);
 				DistanceObj.SetActive(false);
-				// Integer division, so finalScore is always whole: Score 30 over TimeUsed 20 gives
-				// 300/20 = 15. A TimeUsed of zero throws here.
-				finalScore = gameManager.Score * 10 / gameManager.TimeUsed;
+				// Score 30 over TimeUsed 20 gives 300/20 = 15, and Score 1 over TimeUsed 15 gives
+				// 0.67. A TimeUsed of zero gives no finite value and falls to three stars.
+				finalScore = gameManager.Score * 10f / gameManager.TimeUsed;
 				if(finalScore < 1) {
 					// ZombieLevel03 is absent from this list, so a score below one there falls to
 					// the single-star branch below.
 					if(((string)gameManager.currentLevelName == "ZombieLevel01") || ((string)gameManager.currentLevelName == "ZombieLevel02") || ((string)gameManager.currentLevelName == "ZombieLevel04")) {
-						// finalScore is an int, so inside this branch it is only ever zero or
-						// negative and this test always picks one star.
+						// Below 0.5 one star, from 0.5 two.
 						if(finalScore < 0.5f) {
 							firstStar.SetActive(true);
 							secondStar.SetActive(false);
@@ -219,8 +218,9 @@ public  class EndGameScript : MonoBehaviour
 					CarfinalScore = PlayerPrefs.GetInt("Distance") / PlayerPrefs.GetInt("ZombieKilled");
 				}
 				else {
-					// No kills counts as zero, which lands in the three-star branch.
-					CarfinalScore = 0;
+					// No kills counts as the largest distance per kill, which lands in the
+					// one-star branch.
+					CarfinalScore = int.MaxValue;
 				}
 				((Text)zombieTxt.GetComponent(typeof(Text))).text = PlayerPrefs.GetInt("ZombieKilled").ToString();
 				((Text)distanceTxt.GetComponent(typeof(Text))).text = PlayerPrefs.GetInt("Distance").ToString();

@@ -32,8 +32,7 @@ public class Enemys : MonoBehaviour {
 		}
 		GamePlayer = GameObject.Find("BaseGun");
 		if(GameObject.FindGameObjectWithTag(TargetTag))	Target = GameObject.FindGameObjectWithTag(TargetTag).gameObject.transform;
-		// Read once here; Update never refreshes it from Target, so the enemy keeps facing this
-		// start position.
+		// Read here and again in every Update, so the enemy keeps facing Target as it moves.
 		if(Target)	PositionTarget = Target.transform.position;
 	}
 	
@@ -42,6 +41,7 @@ public class Enemys : MonoBehaviour {
 		if ((ZStatus)GamePlayer.GetComponent(typeof(ZStatus))) ((ZStatus)GamePlayer.GetComponent(typeof(ZStatus))).ApplyDamage( System.Convert.ToSingle(AttackDamage) );
 	}
 	void Update () {
+		if(Target)	PositionTarget = Target.transform.position;
 
 		// Matching heights keeps the look direction flat, so the enemy turns only around its
 		// vertical axis.

@@ -34,13 +34,13 @@ public class WeaponSounds : MonoBehaviour {
 		if (GetComponent<AudioSource>()) {
 			switch (weaponStatus) {
 				case WeaponStatus.idle:
-					// The idle clip is started only on a silent source. If forceIdle is set, a
+					// The idle clip is started only on a silent source. If forceIdle is set, another
 					// sound still playing in idle status is stopped, and idle starts on the next
 					// frame.
 					if (!GetComponent<AudioSource>().isPlaying)
 						{GetComponent<AudioSource>().clip = idleSound; GetComponent<AudioSource>().Play(); }
 					else
-					if (forceIdle)
+					if (forceIdle && GetComponent<AudioSource>().clip != idleSound)
 						GetComponent<AudioSource>().Stop();
 					break;
 				case WeaponStatus.fire:

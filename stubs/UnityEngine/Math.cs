@@ -160,6 +160,7 @@ namespace UnityEngine {
 		public const float PI = (float)Math.PI;
 
 		public static int Min(int a, int b) { return Math.Min(a, b); }
+		public static int Max(int a, int b) { return Math.Max(a, b); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 
 		/// <summary>
