@@ -52,7 +52,7 @@ public  class EndGameScript : MonoBehaviour
 				if(finalScore < 1) {
 					// ZombieLevel03 is absent from this list, so a score below one there falls to
 					// the single-star branch below.
-					if(((string)gameManager.currentLevelName == "ZombieLevel01") || ((string)gameManager.currentLevelName == "ZombieLevel02") || ((string)gameManager.currentLevelName == "ZombieLevel04")) {
+					if((gameManager.currentLevelName == "ZombieLevel01") || (gameManager.currentLevelName == "ZombieLevel02") || (gameManager.currentLevelName == "ZombieLevel04")) {
 						// Below 0.5 one star, from 0.5 two.
 						if(finalScore < 0.5f) {
 							firstStar.SetActive(true);
@@ -64,21 +64,21 @@ public  class EndGameScript : MonoBehaviour
 							
 							// The stored star count per level is raised but never lowered, and
 							// values outside 0 to 3 are left untouched.
-							if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 0)
+							if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 0)
 							{
-								PlayerPrefs.SetInt((string)gameManager.currentLevelName, 1);
+								PlayerPrefs.SetInt(gameManager.currentLevelName, 1);
 							}
-							else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 1)
+							else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 1)
 							{
-								PlayerPrefs.SetInt((string)gameManager.currentLevelName, 1);
+								PlayerPrefs.SetInt(gameManager.currentLevelName, 1);
 							}
-							else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 2)
+							else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 2)
 							{
-								PlayerPrefs.SetInt((string)gameManager.currentLevelName, 2);
+								PlayerPrefs.SetInt(gameManager.currentLevelName, 2);
 							}
-							else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 3)
+							else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 3)
 							{
-								PlayerPrefs.SetInt((string)gameManager.currentLevelName, 3);
+								PlayerPrefs.SetInt(gameManager.currentLevelName, 3);
 							}
 						}
 						else {
@@ -87,21 +87,21 @@ public  class EndGameScript : MonoBehaviour
 							thirdStar.SetActive(false);
 							PlayerPrefs.SetInt("ExtraCoins", 60);
 							
-							if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 0)
+							if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 0)
 							{
-								PlayerPrefs.SetInt((string)gameManager.currentLevelName, 2);
+								PlayerPrefs.SetInt(gameManager.currentLevelName, 2);
 							}
-							else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 1)
+							else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 1)
 							{
-								PlayerPrefs.SetInt((string)gameManager.currentLevelName, 2);
+								PlayerPrefs.SetInt(gameManager.currentLevelName, 2);
 							}
-							else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 2)
+							else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 2)
 							{
-								PlayerPrefs.SetInt((string)gameManager.currentLevelName, 2);
+								PlayerPrefs.SetInt(gameManager.currentLevelName, 2);
 							}
-							else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 3)
+							else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 3)
 							{
-								PlayerPrefs.SetInt((string)gameManager.currentLevelName, 3);
+								PlayerPrefs.SetInt(gameManager.currentLevelName, 3);
 							}
 						}
 					}
@@ -111,48 +111,48 @@ public  class EndGameScript : MonoBehaviour
 						thirdStar.SetActive(false);
 						PlayerPrefs.SetInt("ExtraCoins", 30);
 						
-						if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 0)
+						if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 0)
 						{
-							PlayerPrefs.SetInt((string)gameManager.currentLevelName, 1);
+							PlayerPrefs.SetInt(gameManager.currentLevelName, 1);
 						}
-						else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 1)
+						else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 1)
 						{
-							PlayerPrefs.SetInt((string)gameManager.currentLevelName, 1);
+							PlayerPrefs.SetInt(gameManager.currentLevelName, 1);
 						}
-						else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 2)
+						else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 2)
 						{
-							PlayerPrefs.SetInt((string)gameManager.currentLevelName, 2);
+							PlayerPrefs.SetInt(gameManager.currentLevelName, 2);
 						}
-						else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 3)
+						else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 3)
 						{
-							PlayerPrefs.SetInt((string)gameManager.currentLevelName, 3);
+							PlayerPrefs.SetInt(gameManager.currentLevelName, 3);
 						}
 					}
 				}
 				else if(finalScore < 2) {
 					// A score of exactly one gives three stars on these four levels and two stars
 					// elsewhere; two or more always gives three.
-					if(((string)gameManager.currentLevelName == "ZombieLevel01") || ((string)gameManager.currentLevelName == "ZombieLevel02") || ((string)gameManager.currentLevelName == "ZombieLevel03") || ((string)gameManager.currentLevelName == "ZombieLevel04")) {
+					if((gameManager.currentLevelName == "ZombieLevel01") || (gameManager.currentLevelName == "ZombieLevel02") || (gameManager.currentLevelName == "ZombieLevel03") || (gameManager.currentLevelName == "ZombieLevel04")) {
 						firstStar.SetActive(true);
 						secondStar.SetActive(true);
 						thirdStar.SetActive(true);
 						PlayerPrefs.SetInt("ExtraCoins", 120);
 						
-						if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 0)
+						if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 0)
 						{
-							PlayerPrefs.SetInt((string)gameManager.currentLevelName, 3);
+							PlayerPrefs.SetInt(gameManager.currentLevelName, 3);
 						}
-						else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 1)
+						else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 1)
 						{
-							PlayerPrefs.SetInt((string)gameManager.currentLevelName, 3);
+							PlayerPrefs.SetInt(gameManager.currentLevelName, 3);
 						}
-						else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 2)
+						else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 2)
 						{
-							PlayerPrefs.SetInt((string)gameManager.currentLevelName, 3);
+							PlayerPrefs.SetInt(gameManager.currentLevelName, 3);
 						}
-						else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 3)
+						else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 3)
 						{
-							PlayerPrefs.SetInt((string)gameManager.currentLevelName, 3);
+							PlayerPrefs.SetInt(gameManager.currentLevelName, 3);
 						}
 					}
 					else {
@@ -161,21 +161,21 @@ public  class EndGameScript : MonoBehaviour
 						thirdStar.SetActive(false);
 						PlayerPrefs.SetInt("ExtraCoins", 60);
 						
-						if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 0)
+						if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 0)
 						{
-							PlayerPrefs.SetInt((string)gameManager.currentLevelName, 2);
+							PlayerPrefs.SetInt(gameManager.currentLevelName, 2);
 						}
-						else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 1)
+						else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 1)
 						{
-							PlayerPrefs.SetInt((string)gameManager.currentLevelName, 2);
+							PlayerPrefs.SetInt(gameManager.currentLevelName, 2);
 						}
-						else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 2)
+						else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 2)
 						{
-							PlayerPrefs.SetInt((string)gameManager.currentLevelName, 2);
+							PlayerPrefs.SetInt(gameManager.currentLevelName, 2);
 						}
-						else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 3)
+						else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 3)
 						{
-							PlayerPrefs.SetInt((string)gameManager.currentLevelName, 3);
+							PlayerPrefs.SetInt(gameManager.currentLevelName, 3);
 						}
 					}
 				}
@@ -185,21 +185,21 @@ public  class EndGameScript : MonoBehaviour
 					thirdStar.SetActive(true);
 					PlayerPrefs.SetInt("ExtraCoins", 120);
 					
-					if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 0)
+					if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 0)
 					{
-						PlayerPrefs.SetInt((string)gameManager.currentLevelName, 3);
+						PlayerPrefs.SetInt(gameManager.currentLevelName, 3);
 					}
-					else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 1)
+					else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 1)
 					{
-						PlayerPrefs.SetInt((string)gameManager.currentLevelName, 3);
+						PlayerPrefs.SetInt(gameManager.currentLevelName, 3);
 					}
-					else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 2)
+					else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 2)
 					{
-						PlayerPrefs.SetInt((string)gameManager.currentLevelName, 3);
+						PlayerPrefs.SetInt(gameManager.currentLevelName, 3);
 					}
-					else if(PlayerPrefs.GetInt((string)gameManager.currentLevelName) == 3)
+					else if(PlayerPrefs.GetInt(gameManager.currentLevelName) == 3)
 					{
-						PlayerPrefs.SetInt((string)gameManager.currentLevelName, 3);
+						PlayerPrefs.SetInt(gameManager.currentLevelName, 3);
 					}
 				}
 				((Text)headshotTxt.GetComponent(typeof(Text))).text = gameManager.Score.ToString();
@@ -320,7 +320,7 @@ public  class EndGameScript : MonoBehaviour
 					}
 					else
 					{
-						PlayerPrefs.SetInt("BestTime", (int)gameManager.TimeUsed);
+						PlayerPrefs.SetInt("BestTime", gameManager.TimeUsed);
 						((Text)BestTime.GetComponent(typeof(Text))).text = gameManager.TimeUsed.ToString();
 					}
 					// The best-time panel is swapped in only when a BestTime text is assigned.
