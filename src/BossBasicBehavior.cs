@@ -125,10 +125,9 @@ public class BossBasicBehavior : MonoBehaviour
 
     public virtual void GotHit(int BulletDamage)
     {
-        float theHPCD = (float) 7 / 10;
         UnityEngine.Object.Instantiate(blood, transform.position, transform.rotation);
-        stateChangerCD = (float) 7 / 10;
-        HPCD = theHPCD;
+        stateChangerCD = 0.7f;
+        HPCD = 0.7f;
         HP -= BulletDamage;
         GetComponent<AudioSource>().PlayOneShot(GotHitSound, 1.0f);
         // Death threshold is one HP, not zero.
@@ -148,9 +147,8 @@ public class BossBasicBehavior : MonoBehaviour
 
     public virtual void GotHeadHit(int BulletDamage)
     {
-        float theHPCD = (float) 7 / 10;
         UnityEngine.Object.Instantiate(blood, transform.position, transform.rotation);
-        HPCD = theHPCD;
+        HPCD = 0.7f;
         // Head damage counts double. From 900 HP, 60 damage leaves 780: helmet drops and hit state
         // 8 starts.
         HP -= BulletDamage * 2;
@@ -180,10 +178,9 @@ public class BossBasicBehavior : MonoBehaviour
 
     public virtual void GotExplo()
     {
-        float theHPCD = (float) 7 / 10;
         UnityEngine.Object.Instantiate(blood, transform.position, transform.rotation);
-        stateChangerCD = (float) 7 / 10;
-        HPCD = theHPCD;
+        stateChangerCD = 0.7f;
+        HPCD = 0.7f;
         // Explosions always cost a fixed 480 HP regardless of source.
         HP -= 480;
         GetComponent<AudioSource>().PlayOneShot(GotHitSound, 1.0f);
