@@ -13,6 +13,6 @@ public class DamageManager : MonoBehaviour {
 	public virtual	void ApplyDamage ( float damage , Vector3 velosity  ){
 
 		// Damage is scaled by DamageMult and only applied when body holds a ZStatus.
-		if ( body && (ZStatus)body.GetComponent( typeof( ZStatus))) ((ZStatus)body.GetComponent( typeof( ZStatus))).ApplyDamage((damage*DamageMult) );
+		if ( body && body.GetComponent( typeof( ZStatus))) ((ZStatus)body.GetComponent( typeof( ZStatus))).ApplyDamage((damage*DamageMult) );
 	}
 }

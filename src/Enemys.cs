@@ -11,7 +11,7 @@ public class Enemys : MonoBehaviour {
 	public float AttackTime;
 	
 
-	private object AttackDamage;
+	private float AttackDamage;
 
 	private GameObject GamePlayer;
 
@@ -19,13 +19,13 @@ public class Enemys : MonoBehaviour {
 	private BossBasicBehavior BossScript;
 	// Use this for initialization
 	void Start () {
-		if((ZombieBasicBehavior)GetComponent( typeof( ZombieBasicBehavior)))
+		if(GetComponent( typeof( ZombieBasicBehavior)))
 		{
 			AttackDamage = 4;
 			ZombieScript = (ZombieBasicBehavior)GetComponent( typeof( ZombieBasicBehavior));
 		}
 		// Checked after the zombie, so 16 wins when both behaviours are present.
-		if((BossBasicBehavior)GetComponent( typeof( BossBasicBehavior)))
+		if(GetComponent( typeof( BossBasicBehavior)))
 		{
 			AttackDamage = 16;
 			BossScript = (BossBasicBehavior)GetComponent( typeof( BossBasicBehavior));
@@ -38,7 +38,7 @@ public class Enemys : MonoBehaviour {
 	
 	public virtual void MeleeDamage (){
 		// Melee hits land on the BaseGun object's ZStatus, not on Target.
-		if ((ZStatus)GamePlayer.GetComponent(typeof(ZStatus))) ((ZStatus)GamePlayer.GetComponent(typeof(ZStatus))).ApplyDamage( System.Convert.ToSingle(AttackDamage) );
+		if (GamePlayer.GetComponent(typeof(ZStatus))) ((ZStatus)GamePlayer.GetComponent(typeof(ZStatus))).ApplyDamage( AttackDamage );
 	}
 	void Update () {
 		if(Target)	PositionTarget = Target.transform.position;

@@ -19,7 +19,7 @@ public class GameUI : MonoBehaviour {
 
 
 	void Start(){
-		if((GameManager)FindObjectOfType(typeof( GameManager)))
+		if(FindObjectOfType(typeof( GameManager)))
 		gameManager =  (GameManager)FindObjectOfType(typeof( GameManager));
 	}
 
@@ -94,7 +94,7 @@ public class GameUI : MonoBehaviour {
 	public virtual void GoMainmenu(){
 	
 		AudioSource.PlayClipAtPoint( menuSound , Vector3.zero );
-	if((GameManager)FindObjectOfType(typeof( GameManager)))Destroy(((GameManager)FindObjectOfType(typeof( GameManager))).gameObject);
+	if(FindObjectOfType(typeof( GameManager)))Destroy(((GameManager)FindObjectOfType(typeof( GameManager))).gameObject);
 	showmainmenu = false;
 	Application.LoadLevel("MainMenu");
 	}
