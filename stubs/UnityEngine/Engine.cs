@@ -31,7 +31,7 @@ namespace UnityEngine {
 			Time.deltaTime = dt * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Send(null);
-			for (; fixedTime + 0.02f <= Time.time; fixedTime += 0.02f) Send("FixedUpdate");
+			for (; fixedTime + Rigidbody.step <= Time.time; fixedTime += Rigidbody.step) Send("FixedUpdate");
 			foreach (Rigidbody body in Live<Rigidbody>()) body.transform.position += body.velocity * Time.deltaTime;
 			Send("Update");
 			foreach (Routine r in routines.ToArray()) {

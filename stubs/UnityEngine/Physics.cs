@@ -50,7 +50,7 @@ namespace UnityEngine {
 	/// A force acts over one physics step (0.02 s) on a unit mass.
 	/// </summary>
 	public class Rigidbody : Component {
-		const float step = 0.02f;
+		internal const float step = 0.02f;
 		public Vector3 velocity;
 
 		public void AddForce(Vector3 force) {
