@@ -70,9 +70,9 @@ public class BossBasicBehavior : MonoBehaviour
                 newZombieState = 7;
                 // Zero-size colliders stop further hits and triggers during the 2.2 seconds before
                 // destruction.
-                BodyBoxCollider.size = new Vector3(0, 0, 0);
-                HeadBoxCollider.size = new Vector3(0, 0, 0);
-                WholeBoxCollider.size = new Vector3(0, 0, 0);
+                BodyBoxCollider.size = Vector3.zero;
+                HeadBoxCollider.size = Vector3.zero;
+                WholeBoxCollider.size = Vector3.zero;
                 UnityEngine.Object.Destroy(gameObject, 2.2f);
                 // Keeps the timer from firing again before the object is destroyed.
                 stateChangerCD = 10;
